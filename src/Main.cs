@@ -71,10 +71,11 @@ namespace ProcessMonitor
 
         private void cmbProcess_TextChanged(object sender, EventArgs e)
         {
+            // The name in the box is the one resolved again after Stop.
+            _Name = cmbProcess.Text;
             if (cmbProcess.SelectedIndex == -1)
             {
                 _Pid = -1;
-                _Name = cmbProcess.Text;
             }
             else
             {
@@ -93,6 +94,9 @@ namespace ProcessMonitor
                 _Memory.Reset();
                 _Handles.Reset();
                 _Processor.Reset();
+                _PercentTotal = 0;
+                _PercentCount = 0;
+                _MaxCores = 0;
                 _Start = DateTime.Now;
                 lblMain.Text = "Process monitor start time: " + _Start.ToString();
                 _Thread = new Thread(new ThreadStart(Looper));

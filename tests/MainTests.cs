@@ -128,6 +128,11 @@ namespace ProcessMonitor.Tests
             process.SelectedIndex = index;
             Find<Button>("btnSwitch").PerformClick();
             Assert.True(Until(() => _Samples > 0));
+            // Stop forgets the process; the next Start resolves the name in the box again.
+            Find<Button>("btnSwitch").PerformClick();
+            Find<Button>("btnSwitch").PerformClick();
+            int samples = _Samples;
+            Assert.True(Until(() => _Samples > samples));
         }
 
         [Fact]
@@ -220,6 +225,10 @@ namespace ProcessMonitor.Tests
             Assert.Contains("Max Cores Used:" + Environment.NewLine + "  1/", status.Text);
             Sample(0, 0, 150f / cores);
             Assert.Contains("Max Cores Used:" + Environment.NewLine + "  2/", status.Text);
+            // Start begins the run's figures anew.
+            Find<Button>("btnSwitch").PerformClick();
+            Sample(0, 0, 0f);
+            Assert.Contains("Average:" + Environment.NewLine + "  0.00%" + Environment.NewLine + "Max Cores Used:" + Environment.NewLine + "  0/", status.Text);
         }
 
         private static string Lines(params string[] lines)
