@@ -29,7 +29,6 @@ namespace ProcessMonitor.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), name);
             File.Copy(program, path, true);
-            Process.Start("chmod", "+x " + path).WaitForExit();
             Process child = Process.Start(new ProcessStartInfo(path, arguments) { UseShellExecute = false });
             _Children.Add(child);
             return child;
