@@ -244,8 +244,24 @@ namespace ProcessMonitor
                 
                 PollHandler polled = null;
                 
+                // Processes of the same name are the instances "name", "name#1", ...; the one whose
+                // "ID Process" is this process's number is the one measured.
+                string instance = p.ProcessName;
+                foreach (string name in new PerformanceCounterCategory("Process").GetInstanceNames())
+                {
+                    if (name == p.ProcessName || name.StartsWith(p.ProcessName + "#"))
+                    {
+                        using (PerformanceCounter id = new PerformanceCounter("Process", "ID Process", name))
+                        {
+                            if (id.RawValue == _Pid)
+                            {
+                                instance = name;
+                            }
+                        }
+                    }
+                }
                 _TotalCpuUsage = new PerformanceCounter("Process", "% Processor Time", "_Total");
-                _ProcessCpuUsage = new PerformanceCounter("Process", "% Processor Time", p.ProcessName);
+                _ProcessCpuUsage = new PerformanceCounter("Process", "% Processor Time", instance);
 
                 try
                 {
@@ -271,6 +287,11 @@ namespace ProcessMonitor
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    _TotalCpuUsage.Dispose();
+                    _ProcessCpuUsage.Dispose();
                 }
             }
             catch

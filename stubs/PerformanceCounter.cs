@@ -1,11 +1,14 @@
-// Stand-in for the "Process" / "% Processor Time" performance counters, which Mono on Linux
-// does not provide; built only off Windows. It reads the processor times from /proc.
+// Stand-in for the "Process" performance counters ("% Processor Time", "ID Process") and that
+// category's instance names, which Mono on Linux does not provide; built only off Windows. It
+// reads the processor times from /proc.
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 
 namespace System.Diagnostics
 {
-    public class PerformanceCounter
+    public class PerformanceCounter : Component
     {
         private string _Instance;
         private long _LastTicks = -1;
@@ -14,6 +17,14 @@ namespace System.Diagnostics
         public PerformanceCounter(string categoryName, string counterName, string instanceName)
         {
             _Instance = instanceName;
+        }
+
+        /// <summary>
+        /// The process number of the instance, which is what "ID Process" holds.
+        /// </summary>
+        public long RawValue
+        {
+            get { return InstanceProcess().Id; }
         }
 
         /// <summary>
@@ -32,8 +43,7 @@ namespace System.Diagnostics
         /// <summary>
         /// Processor time in clock ticks of 1/100 s, which are percents of one core for a second:
         /// "_Total" is the whole machine's, idle included (the first eight fields; guest time is
-        /// already in user); any other instance is the first running process of that name, user
-        /// plus system time.
+        /// already in user); any other instance is its process's user plus system time.
         /// </summary>
         private long ReadTicks()
         {
@@ -42,12 +52,59 @@ namespace System.Diagnostics
                 string cpu = File.ReadLines("/proc/stat").First();
                 return cpu.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(1).Take(8).Sum(long.Parse);
             }
-            int pid = Process.GetProcessesByName(_Instance)[0].Id;
+            int pid = InstanceProcess().Id;
             string stat = File.ReadAllText("/proc/" + pid + "/stat");
             // The fields after the name in brackets begin with the state; utime and stime are the
             // 12th and 13th of them.
             string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');
             return long.Parse(fields[11]) + long.Parse(fields[12]);
+        }
+
+        /// <summary>
+        /// Processes of one name in order of their numbers: "name" is the lowest, "name#1" the next.
+        /// </summary>
+        private Process InstanceProcess()
+        {
+            string name = _Instance;
+            int index = 0;
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index))
+            {
+                name = name.Substring(0, hash);
+            }
+            return Process.GetProcessesByName(name).OrderBy(p => p.Id).ElementAt(index);
+        }
+    }
+
+    public class PerformanceCounterCategory
+    {
+        public PerformanceCounterCategory(string categoryName)
+        {
+        }
+
+        /// <summary>
+        /// The running processes' instance names, numbered as PerformanceCounter reads them.
+        /// </summary>
+        public string[] GetInstanceNames()
+        {
+            List<string> names = new List<string>();
+            Dictionary<string, int> counts = new Dictionary<string, int>();
+            foreach (Process p in Process.GetProcesses().OrderBy(p => p.Id))
+            {
+                try
+                {
+                    string name = p.ProcessName;
+                    int count;
+                    counts.TryGetValue(name, out count);
+                    names.Add(count == 0 ? name : name + "#" + count);
+                    counts[name] = count + 1;
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process has exited since the list was taken.
+                }
+            }
+            return names.ToArray();
         }
     }
 }

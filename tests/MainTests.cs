@@ -22,13 +22,15 @@ namespace ProcessMonitor.Tests
         private int _Stops;
 
         /// <summary>
-        /// Starts a copy of a program under a name of its own, so that it is the only process of
-        /// that name.
+        /// Starts a copy of a program under a name of its own; the copy, once made, is reused.
         /// </summary>
         private Process Run(string name, string program, string arguments)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
-            File.Copy(program, path, true);
+            if (!File.Exists(path))
+            {
+                File.Copy(program, path);
+            }
             Process child = Process.Start(new ProcessStartInfo(path, arguments) { UseShellExecute = false });
             _Children.Add(child);
             return child;
@@ -146,6 +148,8 @@ namespace ProcessMonitor.Tests
         [Fact]
         public void PanelsShowTheSamples()
         {
+            // An idle process of the same name, with the lower number, must not be the one measured.
+            Run("pmbusy", "/bin/sh", "-c \"while :; do sleep 1; done\"");
             Process child = Run("pmbusy", "/bin/sh", "-c \"while :; do :; done\"");
             Show("#" + child.Id, true);
             Assert.True(Until(() => _Samples > 3));
