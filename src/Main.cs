@@ -176,7 +176,7 @@ namespace ProcessMonitor
                 }
 
                 // The count is at least 1 here because it was incremented just above.
-                decimal averageProcessor = ((decimal)_PercentTotal / (decimal)_PercentCount);
+                decimal averageProcessor = ((decimal)_PercentTotal / _PercentCount);
                 // The average rounds up the same way. For example, an average of 51% on 4 cores
                 // gives 3.
                 _AverageCores = Convert.ToInt32(Math.Ceiling(averageProcessor/(decimal)_CorePercent));
